@@ -49,6 +49,7 @@ public class UIGameChangeCameraView : MonoBehaviour
     {
         // Refetched every frame so a replaced camera is picked up.
         gameCamera = UIGame.Instance.GetCameraCtrl().gameCamera.transform;
+        Update_UIButton();
     }
 
     void Update_UIButton()

@@ -131,4 +131,26 @@ public class CameraViewTests
         scene.Tap("btnCam6");
         Assert.Equal(before, scene.Describe());
     }
+
+    [Fact]
+    public void ViewButtonsFollowTheirViewpointsAndHideBesideOrBehindTheCamera()
+    {
+        Scene scene = Started();
+        Transform[] viewpoints = scene.changeCameraView.btnPosArr;
+        UnityEngine.UI.Button[] buttons = scene.changeCameraView.btnChangeViewArr;
+
+        Vector3 screen = scene.camera.WorldToScreenPoint(viewpoints[0].position);
+        AssertNear(new Vector3(screen.x, screen.y, 0), buttons[0].transform.position);
+        Assert.True(buttons.All(button => button.gameObject.activeSelf));
+
+        // From viewpoint 3, looking along -x, viewpoint 4 stands beside the camera and 1 ahead.
+        scene.Tap("btnCam3");
+        scene.Frame();
+        Assert.False(buttons[3].gameObject.activeSelf);
+        Assert.True(buttons[0].gameObject.activeSelf);
+
+        scene.Tap("btnHome");
+        scene.Frame();
+        Assert.True(buttons.All(button => button.gameObject.activeSelf));
+    }
 }
