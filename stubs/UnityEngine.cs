@@ -196,11 +196,7 @@ namespace UnityEngine
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 newForward = (worldPosition - this.worldPosition).normalized;
-            if (newForward.magnitude == 0)
-                return;
             Vector3 newRight = Vector3.Cross(Vector3.up, newForward).normalized;
-            if (newRight.magnitude == 0)
-                newRight = right;
             Place(this.worldPosition, newRight, Vector3.Cross(newForward, newRight), newForward);
         }
 
