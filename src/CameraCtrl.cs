@@ -32,7 +32,7 @@ public class CameraCtrl : MonoBehaviour
     /// Working copies of the current view's limits, overwritten on every view switch before being
     /// passed to ResetDistanceYawPitchInfo.
     /// </summary>
-    float minDisntace;
+    float minDistance;
     float maxDistance;
     float iniDistance;
     float minYaw = -75f, maxYaw = 75f;
@@ -119,7 +119,7 @@ public class CameraCtrl : MonoBehaviour
                     fingerGesturesGO.SetActive(true);
                     tbOrbit.enabled = true;
 
-                    minDisntace = 1.0f;
+                    minDistance = 1.0f;
                     maxDistance = 30.0f;
                     iniDistance = 25.0f;
                     minYaw = -75f; maxYaw = 75f;
@@ -135,7 +135,7 @@ public class CameraCtrl : MonoBehaviour
                     ShowOrHideCameraModel(-1);
 
                     tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -165,7 +165,7 @@ public class CameraCtrl : MonoBehaviour
                     fingerGesturesGO.SetActive(true);
                     tbOrbit.enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     // Yaw range 45 to 135 is 90 degrees wide, centred on 90; the start yaw of 89
@@ -181,7 +181,7 @@ public class CameraCtrl : MonoBehaviour
                     ShowOrHideCameraModel(0);
 
                     tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -206,7 +206,7 @@ public class CameraCtrl : MonoBehaviour
                     fingerGesturesGO.SetActive(true);
                     tbOrbit.enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     // This view's maximum zoom-out is 2.1 rather than the 3.0 of the other fixed
                     // views.
                     maxDistance = 2.1f;
@@ -223,7 +223,7 @@ public class CameraCtrl : MonoBehaviour
                     ShowOrHideCameraModel(1);
 
                     tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -248,7 +248,7 @@ public class CameraCtrl : MonoBehaviour
                     fingerGesturesGO.SetActive(true);
                     tbOrbit.enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     // Viewpoints 3, 4 and 5 share the same limits: yaw -135 to -45, start -90.
@@ -263,7 +263,7 @@ public class CameraCtrl : MonoBehaviour
                     ShowOrHideCameraModel(2);
 
                     tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -288,7 +288,7 @@ public class CameraCtrl : MonoBehaviour
                     fingerGesturesGO.SetActive(true);
                     tbOrbit.enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     minYaw = -135f; maxYaw = -45f;
@@ -302,7 +302,7 @@ public class CameraCtrl : MonoBehaviour
                     ShowOrHideCameraModel(3);
 
                     tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -327,7 +327,7 @@ public class CameraCtrl : MonoBehaviour
                     fingerGesturesGO.SetActive(true);
                     tbOrbit.enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     minYaw = -135f; maxYaw = -45f;
@@ -341,7 +341,7 @@ public class CameraCtrl : MonoBehaviour
                     ShowOrHideCameraModel(4);
 
                     tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -366,7 +366,7 @@ public class CameraCtrl : MonoBehaviour
                     fingerGesturesGO.SetActive(true);
                     tbOrbit.enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     // Yaw window 135 to 225 is written past 180 rather than wrapped to negative
@@ -382,7 +382,7 @@ public class CameraCtrl : MonoBehaviour
                     ShowOrHideCameraModel(5);
 
                     tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,

@@ -22,7 +22,7 @@ public class UIGameChangeCameraView : MonoBehaviour
     Vector3 viewLookAt = Vector3.zero;
     Vector3 newLookAt = Vector3.zero;
     float viewAngle;
-    float minDisntace;
+    float minDistance;
     float maxDistance;
     float iniDistance;
     float minYaw = -75f, maxYaw = 75f;
@@ -118,7 +118,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     // null here.
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
-                    minDisntace = 1.0f;
+                    minDistance = 1.0f;
                     maxDistance = 30.0f;
                     iniDistance = 25.0f;
                     minYaw = -75f; maxYaw = 75f;
@@ -131,7 +131,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     iniPitch = 35;
 
                     CameraCtrl.Instance.tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -159,7 +159,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     // Same limits as CameraCtrl's view 1: a 90 degree yaw window around 90, pitch
@@ -172,7 +172,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     iniPitch = 0;
 
                     CameraCtrl.Instance.tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -197,7 +197,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     // Zoom-out is capped at 2.1 for this view, shorter than the other fixed views.
                     maxDistance = 2.1f;
                     iniDistance = 1.0f;
@@ -209,7 +209,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     iniPitch = 0;
 
                     CameraCtrl.Instance.tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -234,7 +234,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     // Views 3, 4 and 5 share yaw -135 to -45 with start -90.
@@ -246,7 +246,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     iniPitch = 0;
 
                     CameraCtrl.Instance.tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -271,7 +271,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     minYaw = -135f; maxYaw = -45f;
@@ -282,7 +282,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     iniPitch = 0;
 
                     CameraCtrl.Instance.tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -307,7 +307,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     minYaw = -135f; maxYaw = -45f;
@@ -318,7 +318,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     iniPitch = 0;
 
                     CameraCtrl.Instance.tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
@@ -343,7 +343,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
-                    minDisntace = 0.5f;
+                    minDistance = 0.5f;
                     maxDistance = 3.0f;
                     iniDistance = 1.0f;
                     // The yaw range crosses 180 without wrapping: 135 to 225, starting at 180.
@@ -355,7 +355,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                     iniPitch = 0;
 
                     CameraCtrl.Instance.tbOrbit.ResetDistanceYawPitchInfo(isGlobalOrLocalView,
-                        minDisntace,
+                        minDistance,
                         maxDistance,
                         iniDistance,
                         clampYawAngleEnable,
