@@ -79,7 +79,7 @@ public class UIGameChangeCameraView : MonoBehaviour
                 // the camera, and the button is hidden.
                 if (viewAngle > 89)
                 {
-                    // Disable UI Botton if not in this view
+                    // Disable UI Button if not in this view
                     btnChangeViewArr[i].gameObject.SetActive(false);
                 }
                 else
