@@ -68,11 +68,11 @@ public class UIGameChangeCameraView : MonoBehaviour
                 // Both directions are flattened to the ground plane, so only horizontal angle
                 // counts. For example, a viewpoint straight ahead gives 0 degrees, one directly to
                 // the side gives 90.
-                viewLookAt = btnPosArr[i].position - gameCamera.transform.position;
+                viewLookAt = btnPosArr[i].position - gameCamera.position;
                 viewLookAt = new Vector3(viewLookAt.x, 0, viewLookAt.z);
                 // The camera's first child stands in for its forward direction, so the camera must
                 // have a child placed in front of it.
-                newLookAt = gameCamera.transform.GetChild(0).position - gameCamera.transform.position;
+                newLookAt = gameCamera.GetChild(0).position - gameCamera.position;
                 newLookAt = new Vector3(newLookAt.x, 0, newLookAt.z);
                 viewAngle = Vector3.Angle(viewLookAt, newLookAt);
                 // More than 89 degrees off the flattened view direction counts as behind or beside
@@ -154,8 +154,8 @@ public class UIGameChangeCameraView : MonoBehaviour
                     // aimed at one unit above the origin, then resumed.
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(false);
                     gameCamera.GetComponent<TBOrbit>().enabled = false;
-                    gameCamera.transform.position = btnPosArr[0].position;
-                    gameCamera.transform.LookAt(Vector3.up);
+                    gameCamera.position = btnPosArr[0].position;
+                    gameCamera.LookAt(Vector3.up);
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
@@ -192,8 +192,8 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().tbOrbit.target.position = btnPosArr[1].GetChild(0).position;
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(false);
                     gameCamera.GetComponent<TBOrbit>().enabled = false;
-                    gameCamera.transform.position = btnPosArr[1].position;
-                    gameCamera.transform.LookAt(Vector3.up);
+                    gameCamera.position = btnPosArr[1].position;
+                    gameCamera.LookAt(Vector3.up);
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
@@ -229,8 +229,8 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().tbOrbit.target.position = btnPosArr[2].GetChild(0).position;
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(false);
                     gameCamera.GetComponent<TBOrbit>().enabled = false;
-                    gameCamera.transform.position = btnPosArr[2].position;
-                    gameCamera.transform.LookAt(Vector3.up);
+                    gameCamera.position = btnPosArr[2].position;
+                    gameCamera.LookAt(Vector3.up);
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
@@ -266,8 +266,8 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().tbOrbit.target.position = btnPosArr[3].GetChild(0).position;
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(false);
                     gameCamera.GetComponent<TBOrbit>().enabled = false;
-                    gameCamera.transform.position = btnPosArr[3].position;
-                    gameCamera.transform.LookAt(Vector3.up);
+                    gameCamera.position = btnPosArr[3].position;
+                    gameCamera.LookAt(Vector3.up);
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
@@ -302,8 +302,8 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().tbOrbit.target.position = btnPosArr[4].GetChild(0).position;
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(false);
                     gameCamera.GetComponent<TBOrbit>().enabled = false;
-                    gameCamera.transform.position = btnPosArr[4].position;
-                    gameCamera.transform.LookAt(Vector3.up);
+                    gameCamera.position = btnPosArr[4].position;
+                    gameCamera.LookAt(Vector3.up);
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
@@ -338,8 +338,8 @@ public class UIGameChangeCameraView : MonoBehaviour
                     UIGame.Instance.GetCameraCtrl().tbOrbit.target.position = btnPosArr[5].GetChild(0).position;
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(false);
                     gameCamera.GetComponent<TBOrbit>().enabled = false;
-                    gameCamera.transform.position = btnPosArr[5].position;
-                    gameCamera.transform.LookAt(Vector3.up);
+                    gameCamera.position = btnPosArr[5].position;
+                    gameCamera.LookAt(Vector3.up);
                     UIGame.Instance.GetCameraCtrl().fingerGesturesGO.SetActive(true);
                     gameCamera.GetComponent<TBOrbit>().enabled = true;
 
